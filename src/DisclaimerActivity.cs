@@ -1,0 +1,26 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Widget;
+
+namespace InfosRadarsAndroid
+{
+    [Activity(Label = "Infos Radars", Theme = "@style/Theme.Common", ScreenOrientation = ScreenOrientation.Portrait)]
+    public class DisclaimerActivity : Activity
+    {
+        private MyApplication _myApplication;
+        private ProgressDialog _progressDialog;
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+
+            _myApplication = (MyApplication)Application;
+            _progressDialog = new ProgressDialog(this);
+
+            SetContentView(Resource.Layout.disclaimer_page);
+
+            FindViewById<TextView>(Resource.Id.txtDisclaimerContent).Text = _myApplication.Disclaimer.Text;
+        }
+    }
+}
