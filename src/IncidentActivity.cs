@@ -366,7 +366,7 @@ namespace InfosRadarsAndroid
 			var json = e.Result.ToString();
 			
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Comments>>(json);
-			if (serviceResult.ServiceResultType == ServiceResultType.Success)
+			if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
 			{
 				if(serviceResult.ServiceResultData != null)
 				{

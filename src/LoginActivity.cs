@@ -9,7 +9,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Hardware;
 
 using Facebook;
 using Newtonsoft.Json;

@@ -9,10 +9,6 @@ using Android.OS;
 using Android.Webkit;
 using Android.Net;
 using Android.Content;
-using Android.Preferences;
-using Android.Text.Util;
-using Android.Telephony;
-using Android.Database;
 using Android.Util;
 using Android.Locations;
 

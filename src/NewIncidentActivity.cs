@@ -11,7 +11,6 @@ using InfosRadarsAndroid.Helpers;
 using System.Collections.Generic;
 using Facebook;
 using Newtonsoft.Json;
-using Koush;
 using System.Net;
 
 namespace InfosRadarsAndroid

@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("InfosRadarsAndroid.Resource", IsApplication=true)]
+
 namespace InfosRadarsAndroid
 {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
@@ -120,6 +122,45 @@ namespace InfosRadarsAndroid
 			
 			// aapt resource value: 0x7f070002
 			public const int white = 2131034114;
+			
+			// aapt resource value: 0x7f05001e
+			public const int AntwerpenRGB = 2131034142;
+			
+			// aapt resource value: 0x7f05001f
+			public const int BrabantFlamandRGB = 2131034143;
+			
+			// aapt resource value: 0x7f050020
+			public const int BrabantWallonRGB = 2131034144;
+			
+			// aapt resource value: 0x7f050021
+			public const int BrusselRGB = 2131034145;
+			
+			// aapt resource value: 0x7f050022
+			public const int dark_main_color = 2131034146;
+			
+			// aapt resource value: 0x7f050023
+			public const int HainautRGB = 2131034147;
+			
+			// aapt resource value: 0x7f050024
+			public const int LiegeRGB = 2131034148;
+			
+			// aapt resource value: 0x7f050025
+			public const int LimbourgRGB = 2131034149;
+			
+			// aapt resource value: 0x7f050026
+			public const int LuxembourgRGB = 2131034150;
+			
+			// aapt resource value: 0x7f050027
+			public const int main_color = 2131034151;
+			
+			// aapt resource value: 0x7f050028
+			public const int NamurRGB = 2131034152;
+			
+			// aapt resource value: 0x7f050029
+			public const int OostVlaanderenRGB = 2131034153;
+			
+			// aapt resource value: 0x7f05002a
+			public const int WestVlaanderenRGB = 2131034154;
 			
 			static Color()
 			{
@@ -271,6 +312,27 @@ namespace InfosRadarsAndroid
 			
 			// aapt resource value: 0x7f02002d
 			public const int toplogo = 2130837549;
+			
+			// aapt resource value: 0x7f02002e
+			public const int default_avatar = 2130837550;
+			
+			// aapt resource value: 0x7f02002f
+			public const int icon_checkpoint = 2130837551;
+			
+			// aapt resource value: 0x7f020030
+			public const int icon_construction = 2130837552;
+			
+			// aapt resource value: 0x7f020031
+			public const int icon_enforcement = 2130837553;
+			
+			// aapt resource value: 0x7f020032
+			public const int icon_incident = 2130837554;
+			
+			// aapt resource value: 0x7f020033
+			public const int transparent_small_icon = 2130837555;
+			
+			// aapt resource value: 0x7f020034
+			public const int user_icon = 2130837556;
 			
 			static Drawable()
 			{
@@ -504,6 +566,261 @@ namespace InfosRadarsAndroid
 			// aapt resource value: 0x7f090040
 			public const int yearofbirth = 2131165248;
 			
+			// aapt resource value: 0x7f070049
+			public const int ad_container = 2131165257;
+			
+			// aapt resource value: 0x7f07004a
+			public const int ad_image = 2131165258;
+			
+			// aapt resource value: 0x7f07004b
+			public const int ad_layout = 2131165259;
+			
+			// aapt resource value: 0x7f07004c
+			public const int ad_web_view = 2131165260;
+			
+			// aapt resource value: 0x7f07004d
+			public const int app_share_wrapper = 2131165261;
+			
+			// aapt resource value: 0x7f07004e
+			public const int avatar = 2131165262;
+			
+			// aapt resource value: 0x7f07004f
+			public const int banner_container = 2131165263;
+			
+			// aapt resource value: 0x7f070050
+			public const int bannerContainerIncident = 2131165264;
+			
+			// aapt resource value: 0x7f070051
+			public const int btn_contact = 2131165265;
+			
+			// aapt resource value: 0x7f070052
+			public const int btn_disclaimer = 2131165266;
+			
+			// aapt resource value: 0x7f070053
+			public const int btn_disconnect = 2131165267;
+			
+			// aapt resource value: 0x7f070054
+			public const int btn_instructions = 2131165268;
+			
+			// aapt resource value: 0x7f070055
+			public const int btn_like = 2131165269;
+			
+			// aapt resource value: 0x7f070056
+			public const int btn_new_incident_accident = 2131165270;
+			
+			// aapt resource value: 0x7f070057
+			public const int btn_new_incident_police = 2131165271;
+			
+			// aapt resource value: 0x7f070058
+			public const int btn_new_incident_radar = 2131165272;
+			
+			// aapt resource value: 0x7f070059
+			public const int btn_new_incident_speed = 2131165273;
+			
+			// aapt resource value: 0x7f07005a
+			public const int btn_rate = 2131165274;
+			
+			// aapt resource value: 0x7f07005b
+			public const int btn_send_suggestion = 2131165275;
+			
+			// aapt resource value: 0x7f07005c
+			public const int btn_settings = 2131165276;
+			
+			// aapt resource value: 0x7f07005d
+			public const int btn_share = 2131165277;
+			
+			// aapt resource value: 0x7f07005e
+			public const int btnCancelNewIncident = 2131165278;
+			
+			// aapt resource value: 0x7f07005f
+			public const int btnConnect = 2131165279;
+			
+			// aapt resource value: 0x7f070060
+			public const int btnCreateAccount = 2131165280;
+			
+			// aapt resource value: 0x7f070061
+			public const int btnLoginFacebook = 2131165281;
+			
+			// aapt resource value: 0x7f070062
+			public const int btnLoginInfosRadars = 2131165282;
+			
+			// aapt resource value: 0x7f070063
+			public const int btnLostPassword = 2131165283;
+			
+			// aapt resource value: 0x7f070064
+			public const int btnPostNewIncident = 2131165284;
+			
+			// aapt resource value: 0x7f070065
+			public const int btnRegister = 2131165285;
+			
+			// aapt resource value: 0x7f070066
+			public const int buttonSendComment = 2131165286;
+			
+			// aapt resource value: 0x7f070067
+			public const int cancel_button_layout = 2131165287;
+			
+			// aapt resource value: 0x7f070068
+			public const int CheckBoxSelectedProvince = 2131165288;
+			
+			// aapt resource value: 0x7f070069
+			public const int close_new_incident_popup = 2131165289;
+			
+			// aapt resource value: 0x7f07006a
+			public const int default_province_spinner = 2131165290;
+			
+			// aapt resource value: 0x7f07006b
+			public const int disclaimer = 2131165291;
+			
+			// aapt resource value: 0x7f07006c
+			public const int disclaimer_wrapper = 2131165292;
+			
+			// aapt resource value: 0x7f07006d
+			public const int editTextComment = 2131165293;
+			
+			// aapt resource value: 0x7f07006e
+			public const int etxtPassword = 2131165294;
+			
+			// aapt resource value: 0x7f07006f
+			public const int etxtUsername = 2131165295;
+			
+			// aapt resource value: 0x7f070070
+			public const int filter_button = 2131165296;
+			
+			// aapt resource value: 0x7f070071
+			public const int FrameLayoutAdBanner = 2131165297;
+			
+			// aapt resource value: 0x7f070072
+			public const int home_page_listview = 2131165298;
+			
+			// aapt resource value: 0x7f070073
+			public const int imageViewIncidentUser = 2131165299;
+			
+			// aapt resource value: 0x7f070074
+			public const int ImageViewType = 2131165300;
+			
+			// aapt resource value: 0x7f070075
+			public const int linearLayoutLike = 2131165301;
+			
+			// aapt resource value: 0x7f070076
+			public const int linearLayoutShare = 2131165302;
+			
+			// aapt resource value: 0x7f070077
+			public const int list = 2131165303;
+			
+			// aapt resource value: 0x7f070078
+			public const int listViewMessages = 2131165304;
+			
+			// aapt resource value: 0x7f070079
+			public const int new_incident_popup = 2131165305;
+			
+			// aapt resource value: 0x7f07007a
+			public const int notification_toggle = 2131165306;
+			
+			// aapt resource value: 0x7f07007b
+			public const int ProvinceCheckBox = 2131165307;
+			
+			// aapt resource value: 0x7f07007c
+			public const int ProvinceText = 2131165308;
+			
+			// aapt resource value: 0x7f07007d
+			public const int radioMen = 2131165309;
+			
+			// aapt resource value: 0x7f07007e
+			public const int radioWoman = 2131165310;
+			
+			// aapt resource value: 0x7f07007f
+			public const int refresh_button = 2131165311;
+			
+			// aapt resource value: 0x7f070080
+			public const int right_drawer = 2131165312;
+			
+			// aapt resource value: 0x7f070081
+			public const int save_button_layout = 2131165313;
+			
+			// aapt resource value: 0x7f070082
+			public const int settings_menu_button = 2131165314;
+			
+			// aapt resource value: 0x7f070083
+			public const int settings_wrapper = 2131165315;
+			
+			// aapt resource value: 0x7f070084
+			public const int share_button = 2131165316;
+			
+			// aapt resource value: 0x7f070085
+			public const int spnDefaultProvince = 2131165317;
+			
+			// aapt resource value: 0x7f070086
+			public const int spnYearOfBirth = 2131165318;
+			
+			// aapt resource value: 0x7f070087
+			public const int stats_container = 2131165319;
+			
+			// aapt resource value: 0x7f070088
+			public const int stats_panel = 2131165320;
+			
+			// aapt resource value: 0x7f070089
+			public const int stats_wrapper = 2131165321;
+			
+			// aapt resource value: 0x7f07008a
+			public const int TextViewCommentsCount = 2131165322;
+			
+			// aapt resource value: 0x7f07008b
+			public const int TextViewFrom = 2131165323;
+			
+			// aapt resource value: 0x7f07008c
+			public const int textViewIncidentDate = 2131165324;
+			
+			// aapt resource value: 0x7f07008d
+			public const int textViewIncidentMessage = 2131165325;
+			
+			// aapt resource value: 0x7f07008e
+			public const int textViewIncidentProvince = 2131165326;
+			
+			// aapt resource value: 0x7f07008f
+			public const int textViewIncidentUserName = 2131165327;
+			
+			// aapt resource value: 0x7f070090
+			public const int textViewInstructions = 2131165328;
+			
+			// aapt resource value: 0x7f070091
+			public const int TextViewLikesCount = 2131165329;
+			
+			// aapt resource value: 0x7f070092
+			public const int TextViewMessage = 2131165330;
+			
+			// aapt resource value: 0x7f070093
+			public const int TextViewProvinceName = 2131165331;
+			
+			// aapt resource value: 0x7f070094
+			public const int TextViewProvinceTitle = 2131165332;
+			
+			// aapt resource value: 0x7f070095
+			public const int textViewSeeAllComments = 2131165333;
+			
+			// aapt resource value: 0x7f070096
+			public const int TextViewTimeInfo = 2131165334;
+			
+			// aapt resource value: 0x7f070097
+			public const int txtConfirmPassword = 2131165335;
+			
+			// aapt resource value: 0x7f070098
+			public const int txtCreateEmail = 2131165336;
+			
+			// aapt resource value: 0x7f070099
+			public const int txtCreatePassword = 2131165337;
+			
+			// aapt resource value: 0x7f07009a
+			public const int txtCreatePseudo = 2131165338;
+			
+			// aapt resource value: 0x7f07009b
+			public const int txtDisclaimerContent = 2131165339;
+			
+			// aapt resource value: 0x7f07009c
+			public const int txtNewIncident = 2131165340;
+			
+			// aapt resource value: 0x7f07009d
+			public const int txtPostalCode = 2131165341;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -561,6 +878,48 @@ namespace InfosRadarsAndroid
 			
 			// aapt resource value: 0x7f03000e
 			public const int SplashScreen = 2130903054;
+			
+			// aapt resource value: 0x7f03000f
+			public const int AdActivity = 2130903055;
+			
+			// aapt resource value: 0x7f030010
+			public const int CommentsRow = 2130903056;
+			
+			// aapt resource value: 0x7f030011
+			public const int contacts_page = 2130903057;
+			
+			// aapt resource value: 0x7f030012
+			public const int disclaimer_page = 2130903058;
+			
+			// aapt resource value: 0x7f030013
+			public const int IncidentsRow = 2130903059;
+			
+			// aapt resource value: 0x7f030014
+			public const int IncidentView = 2130903060;
+			
+			// aapt resource value: 0x7f030015
+			public const int InstructionsLayout = 2130903061;
+			
+			// aapt resource value: 0x7f030016
+			public const int login = 2130903062;
+			
+			// aapt resource value: 0x7f030017
+			public const int login_page = 2130903063;
+			
+			// aapt resource value: 0x7f030018
+			public const int NewIncidentLayout = 2130903064;
+			
+			// aapt resource value: 0x7f030019
+			public const int ProvincesRow = 2130903065;
+			
+			// aapt resource value: 0x7f03001a
+			public const int RegisterLayout = 2130903066;
+			
+			// aapt resource value: 0x7f03001b
+			public const int RowLy = 2130903067;
+			
+			// aapt resource value: 0x7f03001c
+			public const int SettingsListItem = 2130903068;
 			
 			static Layout()
 			{
@@ -877,6 +1236,132 @@ namespace InfosRadarsAndroid
 			
 			// aapt resource value: 0x7f08004f
 			public const int yearOfBirthTitle = 2130968655;
+			
+			// aapt resource value: 0x7f040065
+			public const int AccountRegisterSuccess = 2130968677;
+			
+			// aapt resource value: 0x7f040066
+			public const int alertErrorTitle = 2130968678;
+			
+			// aapt resource value: 0x7f040067
+			public const int Bravo = 2130968679;
+			
+			// aapt resource value: 0x7f040068
+			public const int choose_an_email_client = 2130968680;
+			
+			// aapt resource value: 0x7f040069
+			public const int close_popup = 2130968681;
+			
+			// aapt resource value: 0x7f04006a
+			public const int DifferentPassword = 2130968682;
+			
+			// aapt resource value: 0x7f04006b
+			public const int do_you_want_to_receive_new_email_verification = 2130968683;
+			
+			// aapt resource value: 0x7f04006c
+			public const int email_verification_resent = 2130968684;
+			
+			// aapt resource value: 0x7f04006d
+			public const int error = 2130968685;
+			
+			// aapt resource value: 0x7f04006e
+			public const int error_login_user_cancel = 2130968686;
+			
+			// aapt resource value: 0x7f04006f
+			public const int error_server_connect = 2130968687;
+			
+			// aapt resource value: 0x7f040070
+			public const int filter_title = 2130968688;
+			
+			// aapt resource value: 0x7f040071
+			public const int forgotten_password_alert_text = 2130968689;
+			
+			// aapt resource value: 0x7f040072
+			public const int INC_SubTitle = 2130968690;
+			
+			// aapt resource value: 0x7f040073
+			public const int infos_rubric = 2130968691;
+			
+			// aapt resource value: 0x7f040074
+			public const int Loading = 2130968692;
+			
+			// aapt resource value: 0x7f040075
+			public const int messageSendComment = 2130968693;
+			
+			// aapt resource value: 0x7f040076
+			public const int missing_email = 2130968694;
+			
+			// aapt resource value: 0x7f040077
+			public const int missing_email_or_password = 2130968695;
+			
+			// aapt resource value: 0x7f040078
+			public const int national_channel_text = 2130968696;
+			
+			// aapt resource value: 0x7f040079
+			public const int new_incident_accident_pre_txt = 2130968697;
+			
+			// aapt resource value: 0x7f04007a
+			public const int new_incident_police_pre_txt = 2130968698;
+			
+			// aapt resource value: 0x7f04007b
+			public const int new_incident_radar_pre_txt = 2130968699;
+			
+			// aapt resource value: 0x7f04007c
+			public const int new_incident_speed_pre_txt = 2130968700;
+			
+			// aapt resource value: 0x7f04007d
+			public const int no = 2130968701;
+			
+			// aapt resource value: 0x7f04007e
+			public const int OBS_SubTitle = 2130968702;
+			
+			// aapt resource value: 0x7f04007f
+			public const int placeHolderWriteAComment = 2130968703;
+			
+			// aapt resource value: 0x7f040080
+			public const int province_all = 2130968704;
+			
+			// aapt resource value: 0x7f040081
+			public const int RSC_SubTitle = 2130968705;
+			
+			// aapt resource value: 0x7f040082
+			public const int saving_settings_wait = 2130968706;
+			
+			// aapt resource value: 0x7f040083
+			public const int send_email_title = 2130968707;
+			
+			// aapt resource value: 0x7f040084
+			public const int SendIncidentErrorTitle = 2130968708;
+			
+			// aapt resource value: 0x7f040085
+			public const int SpamNewPost = 2130968709;
+			
+			// aapt resource value: 0x7f040086
+			public const int strShareWithLabel = 2130968710;
+			
+			// aapt resource value: 0x7f040087
+			public const int suggestion_email_body = 2130968711;
+			
+			// aapt resource value: 0x7f040088
+			public const int suggestion_email_subject = 2130968712;
+			
+			// aapt resource value: 0x7f040089
+			public const int system_restart = 2130968713;
+			
+			// aapt resource value: 0x7f04008a
+			public const int titleSendComment = 2130968714;
+			
+			// aapt resource value: 0x7f04008b
+			public const int UsernameAndEmailRequired = 2130968715;
+			
+			// aapt resource value: 0x7f04008c
+			public const int WarningSendIncidentMessage = 2130968716;
+			
+			// aapt resource value: 0x7f04008d
+			public const int WarningSendIncidentTitle = 2130968717;
+			
+			// aapt resource value: 0x7f04008e
+			public const int yes = 2130968718;
 			
 			static String()
 			{

@@ -12,7 +12,6 @@ using InfosRadarsAndroid.Helpers;
 using Newtonsoft.Json;
 using Android.Media;
 using Android.Content.PM;
-using Android.Preferences;
 
 namespace InfosRadarsAndroid
 {

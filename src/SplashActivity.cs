@@ -109,7 +109,7 @@ namespace InfosRadarsAndroid
 				string json = res.ToString();
 
 				var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Advertisement>>(json);
-				if (serviceResult.ServiceResultType == (int)eServiceResultType.OK)
+				if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
 				{
 					RunOnUiThread (() => {
 						if (serviceResult.ServiceResultData != null)
@@ -163,7 +163,7 @@ namespace InfosRadarsAndroid
 				string json = res.ToString();
 
 				var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<String>>(json);
-				if (serviceResult.ServiceResultType == (int)eServiceResultType.OK)
+				if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
 				{
 					RunOnUiThread (() => {
 						GetSettings ();
@@ -209,7 +209,7 @@ namespace InfosRadarsAndroid
 
 			var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Setting>>(json);
 
-			if (serviceResult.ServiceResultType == (int)eServiceResultType.OK)
+			if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
 			{
 				_myApplication.Settings.DefaultProvince = serviceResult.ServiceResultData.DefaultProvince == 0 ? _myApplication.DefaultProvinceFirstStart : serviceResult.ServiceResultData.DefaultProvince;
 

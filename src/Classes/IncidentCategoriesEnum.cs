@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content;
-using Android.Database;
 using Android.Net;
 using Android.OS;
 using Android.Util;
