@@ -360,9 +360,8 @@ namespace InfosRadarsAndroid
         {
             _myApplication.IncreaseInterstitialCounter();
             Intent incidentIntent = new Intent(this, typeof(InterstitialAdActivity));
-            // The task is cleared, so the interstitial starts a fresh task in place of this
-            // screen.
-            incidentIntent.AddFlags(ActivityFlags.ClearTask | ActivityFlags.ClearTop | ActivityFlags.NewTask);
+            // The interstitial opens over this screen, which it returns to when closed.
+            incidentIntent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
             this.StartActivity(incidentIntent);
         }
 

@@ -156,7 +156,7 @@ namespace InfosRadarsAndroid
             if (SharedPreferences.Contains("ProvinceFilters"))
             {
                 string provinceIdsString = SharedPreferences.GetString("ProvinceFilters", null);
-                string[] provinceIdsStringSplit = provinceIdsString.Split(',');
+                string[] provinceIdsStringSplit = provinceIdsString.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 int[] provinceFilters = Array.ConvertAll(provinceIdsStringSplit, fl);
 
                 foreach (var item in ProvinceFilters)

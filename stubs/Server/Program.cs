@@ -21,7 +21,6 @@ public static class Server
         var app = builder.Build();
         var store = new Store(app.Configuration["data"] ?? "data/server",
             app.Configuration["content"] ?? Path.Combine(AppContext.BaseDirectory, "content.json"), app.Logger);
-        var content = store.Content;
 
         app.MapPost(Api + "registerUser", async (HttpRequest request) =>
         {
@@ -142,14 +141,14 @@ public static class Server
         }));
 
         app.MapGet(Api + "checkValidity/{id}/{version}", (string id, string version) =>
-            Version.TryParse(version, out var v) && v >= Version.Parse(content.MinVersion)
+            Version.TryParse(version, out var v) && v >= Version.Parse(store.Content.MinVersion)
                 ? Ok<object>(null)
                 : Fail(2, "Cette version de l'application n'est plus prise en charge: veuillez la mettre à jour depuis le Play Store."));
 
         app.MapGet(Api + "getAd/{id}", (string id) => store.Read(state =>
         {
             var seen = state.Accounts.FirstOrDefault(x => x.UniqueId == id)?.Impressions ?? new Dictionary<int, int>();
-            var ad = content.Ads.FirstOrDefault(x => seen.GetValueOrDefault(x.Id) < x.Cap);
+            var ad = store.Content.Ads.FirstOrDefault(x => seen.GetValueOrDefault(x.Id) < x.Cap);
             string Url(string size) => "http://api.example/ads/" + ad.Image + "-" + size + ".png";
             return ad == null ? Ok<object>(null) : Ok<object>(new { ad.Id, ad.Title, UrlNormal = Url("normal"), UrlLarge = Url("large"), UrlXLarge = Url("xlarge"), ad.Duration, ad.LinkUrl });
         }));
@@ -163,7 +162,7 @@ public static class Server
         app.MapGet(Api + "recordAdImpression/{id}/{adId}", (string id, int adId) => Count(store, id, a => a.Impressions, adId));
         app.MapGet(Api + "recordAdClick/{id}/{adId}", (string id, int adId) => Count(store, id, a => a.Clicks, adId));
 
-        app.MapGet(Api + "getInstructionsDisclaimer/{version}", (string version) => Ok(content.Disclaimer));
+        app.MapGet(Api + "getInstructionsDisclaimer/{version}", (string version) => Ok(store.Content.Disclaimer));
 
         app.MapGet(Api + "getInAppStats", () => store.Read(state => Ok(new
         {
@@ -176,7 +175,7 @@ public static class Server
             },
         })));
 
-        app.MapGet(Api + "getCategoryKeywords", () => Ok(new { data = content.Keywords }));
+        app.MapGet(Api + "getCategoryKeywords", () => Ok(new { data = store.Content.Keywords }));
 
         app.MapGet(Facebook + "getPostsWithFilters/{count}/{ids}", (int count, string ids) => store.Read(state =>
         {
@@ -307,10 +306,9 @@ public class Content
 public class Store
 {
     static readonly JsonSerializerOptions Options = new() { IncludeFields = true, WriteIndented = true };
-    readonly string file, outbox;
+    readonly string file, outbox, contentFile;
     readonly ILogger log;
     public readonly State State;
-    public readonly Content Content;
 
     public Store(string folder, string contentFile, ILogger log)
     {
@@ -319,8 +317,11 @@ public class Store
         outbox = Path.Combine(folder, "outbox.txt");
         this.log = log;
         State = File.Exists(file) ? JsonSerializer.Deserialize<State>(File.ReadAllText(file), Options) : new State();
-        Content = JsonSerializer.Deserialize<Content>(File.ReadAllText(contentFile), Options);
+        this.contentFile = contentFile;
     }
+
+    /// <summary>The operator's content, read anew for each request so that an edit takes effect at once.</summary>
+    public Content Content => JsonSerializer.Deserialize<Content>(File.ReadAllText(contentFile), Options);
 
     public T Read<T>(Func<State, T> read)
     {
