@@ -273,8 +273,9 @@ public class JobTests
         Assert.DoesNotContain("btn_settings", Run("tap settings_wrapper") + SignUp(NewName()));
         var name = "Marie " + NewName();
         SignInFacebook(name);
-        Run("tap settings_wrapper", "tap btn_settings", "pick default_province_spinner 6", "tap province_checkbox 1", "tap notification_toggle", "tap save_button_layout");
-        var screen = Run("ok");
+        var screen = Run("tap settings_wrapper", "tap btn_settings", "pick default_province_spinner 6", "tap province_checkbox 1", "tap notification_toggle", "tap save_button_layout");
+        Assert.Contains("Ils seront appliqués au prochain démarrage", screen);
+        screen = Run("ok");
         Assert.Contains("== HomePageActivity ==", screen);
         var account = AccountNamed(name);
         Assert.Equal(7, account.GetProperty("DefaultProvince").GetInt32());

@@ -34,7 +34,7 @@ public static class Server
                 {
                     UniqueId = Guid.NewGuid().ToString("N"), Username = username, Email = email,
                     PasswordSha1 = Sha1(Text(form, "Password") ?? ""), PostCode = Text(form, "PostCode"), Gender = Text(form, "Gender"),
-                    YearOfBirth = form.TryGetProperty("YearOfBirth", out var year) ? year.GetDateTime() : default,
+                    YearOfBirth = form.TryGetProperty("YearOfBirth", out var year) ? year.GetDateTimeOffset() : default,
                 };
                 state.Accounts.Add(account);
                 store.SendVerification(account);
@@ -262,7 +262,7 @@ public static class Server
 public class Account
 {
     public string UniqueId, Username, Email, PasswordSha1, PostCode, Gender, VerificationCode, FacebookUserId, Token;
-    public DateTime YearOfBirth;
+    public DateTimeOffset YearOfBirth;
     public bool Verified, IsFacebookUser, NotificationSound;
     public int DefaultProvince;
     public List<int> ProvinceNotifications = new();
