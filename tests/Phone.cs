@@ -24,6 +24,7 @@ public static class Phone
         var server = Server.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", Path.Combine(Data, "server"), "--content", ContentFile });
         server.StartAsync().GetAwaiter().GetResult();
         Environment.SetEnvironmentVariable("http_proxy", server.Urls.First());
+        Environment.SetEnvironmentVariable("https_proxy", server.Urls.First());
     }
 
     /// <summary>A new install of the app, started: its screen.</summary>
