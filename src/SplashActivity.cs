@@ -135,11 +135,13 @@ namespace InfosRadarsAndroid
 
 		private void OnTimedEvent(Object source, ElapsedEventArgs e)
 		{
-			StopTimer();
+			RunOnUiThread(StopTimer);
 		}
 
 		private void StopTimer()
 		{
+			if (!_timerLogin.Enabled) return; // already gone home, or the ad's link is open
+			_timerLogin.Stop();
 			GoHomePage();
 		}
 
@@ -256,6 +258,7 @@ namespace InfosRadarsAndroid
 					var adImage = FindViewById<ImageView>(Resource.Id.ad_image);
 					adImage.Click += (sender, e) =>
 					{
+						_timerLogin.Stop();
 						RecordAdClick();
 						_isWebViewOn = true;
 						var webView = FindViewById<WebView>(Resource.Id.ad_web_view);
@@ -283,6 +286,9 @@ namespace InfosRadarsAndroid
 					break;
 				}
 				RecordAdImpression ();
+				_timerLogin = new System.Timers.Timer(_melvadorAd.Duration * 1000);
+				_timerLogin.Elapsed += OnTimedEvent;
+				_timerLogin.Start();
 			}
 			else
 			{

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using StandIn;
 using Xunit;
 using static Phone;
@@ -83,13 +84,25 @@ public class JobTests
     {
         var name = NewName();
         SignUp(name);
-        var screen = Run("restart");
-        Assert.Contains("ad_image ImageView image=http://api.example/ads/ad1-large.png", screen);
-        Assert.Equal(1, AccountNamed(name).GetProperty("Impressions").GetProperty("1").GetInt32());
-        Assert.Contains("ad_web_view WebView url=http://partner.example/entretien", Run("tap ad_image"));
-        Assert.Equal(1, AccountNamed(name).GetProperty("Clicks").GetProperty("1").GetInt32());
-        Assert.Contains("== HomePageActivity ==", Run("back"));
-        Assert.Contains("== HomePageActivity ==", Run("restart", "tap ad_layout"));
+        var content = File.ReadAllText(ContentFile);
+        File.WriteAllText(ContentFile, content.Replace("\"Duration\": 5", "\"Duration\": 1").Replace("\"Cap\": 2", "\"Cap\": 3"));
+        try
+        {
+            var screen = Run("restart");
+            Assert.Contains("ad_image ImageView image=http://api.example/ads/ad1-large.png", screen);
+            Assert.Equal(1, AccountNamed(name).GetProperty("Impressions").GetProperty("1").GetInt32());
+            Thread.Sleep(1500);
+            Assert.Contains("== HomePageActivity ==", Run("screen"));
+            Assert.Contains("ad_web_view WebView url=http://partner.example/entretien", Run("restart", "tap ad_image"));
+            Assert.Equal(1, AccountNamed(name).GetProperty("Clicks").GetProperty("1").GetInt32());
+            Thread.Sleep(1500);
+            Assert.Contains("ad_web_view WebView", Run("screen"));
+            Assert.Contains("== HomePageActivity ==", Run("back"));
+            Assert.Contains("== HomePageActivity ==", Run("restart", "tap ad_layout"));
+            Thread.Sleep(1500);
+            Assert.Contains("== app closed ==", Run("back"));
+        }
+        finally { File.WriteAllText(ContentFile, content); }
         Assert.Contains("interstitial ad of unit", Run("restart"));
         Assert.Contains("== HomePageActivity ==", Run("back"));
         Assert.Equal(1, AccountNamed(name).GetProperty("Impressions").GetProperty("0").GetInt32());
