@@ -206,13 +206,14 @@ namespace InfosRadarsAndroid
             btn_disconnect.Click += delegate
             {
                 mDrawerLayout.CloseDrawer(FindViewById<LinearLayout>(Resource.Id.right_drawer));
-                // The stored credentials are cleared and the app marked as a fresh install, then
-                // the preferences are reloaded so the in-memory settings match before the login
-                // screen opens.
+                // The stored credentials are cleared and the app marked as a fresh install, the
+                // user's Facebook id and settings are forgotten, then the preferences are reloaded
+                // so the in-memory state matches a fresh start before the login screen opens.
                 _myApplication.SetPreference("UniqueId", null);
                 _myApplication.SetPreference("AccessToken", null);
                 _myApplication.SetPreference("IsFreshInstall", "true");
-                _myApplication.Settings.IsFacebookUser = false;
+                _myApplication.FacebookUserId = null;
+                _myApplication.Settings = new Setting { DefaultProvince = _myApplication.DefaultProvinceFirstStart, UserProvinceNotifications = _myApplication.LoadProvince() };
                 _myApplication.LoadPreferences();
 
                 Intent loginIntent = new Intent(this, typeof(LoginActivity));

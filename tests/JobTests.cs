@@ -283,7 +283,7 @@ public class JobTests
     [Fact]
     public void SettingsForFacebookUsers()
     {
-        Assert.DoesNotContain("btn_settings", Run("tap settings_wrapper") + SignUp(NewName()));
+        Assert.DoesNotContain("btn_settings", SignUp(NewName()) + Run("tap settings_wrapper"));
         var name = "Marie " + NewName();
         SignInFacebook(name);
         var screen = Run("tap settings_wrapper", "tap btn_settings", "pick default_province_spinner 6", "tap province_checkbox 1", "tap notification_toggle", "tap save_button_layout");
@@ -298,6 +298,14 @@ public class JobTests
         Assert.Contains("default_province_spinner Spinner selected=\"Hainaut\"", screen);
         Assert.Equal(new[] { "province_checkbox CheckBox [x] \"\"" }, Lines(screen, "CheckBox [x]"));
         Assert.Contains("notification_toggle ToggleButton [x]", screen);
+        screen = Run("tap cancel_button_layout", "tap settings_wrapper", "tap btn_disconnect", "tap btnLoginFacebook", "type fbName Luc " + name, "tap btnFbSignIn", "tap settings_wrapper", "tap btn_settings");
+        Assert.Contains("default_province_spinner Spinner selected=\"Bruxelles\"", screen);
+        Assert.Empty(Lines(screen, "[x]"));
+        var next = NewName();
+        Run("tap cancel_button_layout", "tap settings_wrapper", "tap btn_disconnect");
+        SignUp(next, false);
+        Run("tap share_button", "tap btn_new_incident_speed", "type txtNewIncident Contrôle à Ath " + next, "tap btnPostNewIncident", "ok");
+        Assert.Equal(AccountNamed(next).GetProperty("UniqueId").GetString(), PostsWith("Contrôle à Ath " + next).Single().GetProperty("FromId").GetString());
     }
 
     [Fact]

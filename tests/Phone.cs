@@ -44,10 +44,10 @@ public static class Phone
     public static void Verify(string email) =>
         new HttpClient().GetStringAsync(Regex.Matches(Outbox, "To: " + Regex.Escape(email) + "\n.*\n.*(http://\\S+)").Last().Groups[1].Value).Wait();
 
-    /// <summary>A new install where a new account signs up, verifies its e-mail and logs in: the home screen.</summary>
-    public static string SignUp(string name)
+    /// <summary>A new install (or the app as it is, on the login screen) where a new account signs up, verifies its e-mail and logs in: the home screen.</summary>
+    public static string SignUp(string name, bool newInstall = true)
     {
-        Start();
+        if (newInstall) Start();
         Run("tap btnLoginInfosRadars");
         Register(name, name + "@mail.example");
         Run("ok");
