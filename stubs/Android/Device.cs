@@ -51,9 +51,10 @@ namespace StandIn
             Loop.Crash = e => Log("crash: " + e);
         }
 
-        /// <summary>Starts the app's process: its [Application] class, then its MainLauncher activity.</summary>
+        /// <summary>Starts the app's process, ending the one before: its [Application] class, then its MainLauncher activity.</summary>
         public static string Start(Assembly app, string dataDir, bool networkOn = true)
         {
+            Current?.Loop.Stop();
             var device = new Device(app, dataDir) { NetworkOn = networkOn };
             device.Loop.Invoke(() =>
             {
@@ -73,10 +74,7 @@ namespace StandIn
             var parts = line.Trim().Split(' ', 2);
             string rest = parts.Length > 1 ? parts[1].Trim() : "";
             if (parts[0] == "restart")
-            {
-                device.Loop.Stop();
                 return Start(device.AppAssembly, device.DataDir, device.NetworkOn);
-            }
             device.Loop.Invoke(() => device.Command(parts[0], rest));
             return device.Screen();
         }
