@@ -162,14 +162,17 @@ public class JobTests
         SignUp(name);
         PostIncident(name, "Radar à Arlon " + name, 10, 3);
         PostIncident(name, "Radar à Namur " + name, 11, 3);
+        PostIncident(name, "Grève nationale " + name, 0, 0);
         var screen = Run("tap filter_button");
         Assert.Equal(12, Lines(screen, "ProvinceCheckBox").Length);
         Assert.Contains("ProvinceText TextView \"Toutes les provinces\"", screen);
         screen = Run("tap ProvinceCheckBox 10", "ok");
         Assert.Contains("Radar à Arlon " + name, screen);
+        Assert.Contains("Grève nationale " + name, screen);
         Assert.DoesNotContain("Radar à Namur " + name, screen);
         screen = Run("restart", "tap ad_layout");
         Assert.Contains("Radar à Arlon " + name, screen);
+        Assert.Contains("Grève nationale " + name, screen);
         Assert.DoesNotContain("Radar à Namur " + name, screen);
     }
 

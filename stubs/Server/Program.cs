@@ -180,7 +180,7 @@ public static class Server
         app.MapGet(Facebook + "getPostsWithFilters/{count}/{ids}", (int count, string ids) => store.Read(state =>
         {
             var provinces = ids.Split(',').Select(int.Parse).ToList();
-            var posts = state.Posts.Where(p => provinces.Contains(0) || provinces.Contains(p.ProvinceId)).OrderByDescending(p => p.Created).Take(count);
+            var posts = state.Posts.Where(p => p.ProvinceId == 0 || provinces.Contains(0) || provinces.Contains(p.ProvinceId)).OrderByDescending(p => p.Created).Take(count);
             return Ok(new { data = posts.Select(Incident).ToList() });
         }));
 
