@@ -66,6 +66,7 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnResume() { }
+        protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnBackPressed() => Finish();
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
@@ -79,6 +80,7 @@ namespace Android.App
 
         internal void PerformCreate() => OnCreate(null);
         internal void PerformResume() => OnResume();
+        internal void PerformDestroy() => OnDestroy();
         internal void PerformResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 
         public void SetContentView(int layoutResId) => Content = Phone.Inflate(this, layoutResId);

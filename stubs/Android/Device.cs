@@ -1,11 +1,13 @@
 // Stand-in for the phone that runs the app: the host's part of Android (process start, the back
-// stack of activities, dialogs, resources, preferences, system services, other apps, push and
+// stack of activities, dialogs, resources, preferences, system services, the network, other apps, push and
 // notifications) and the user's taps, given as typed commands. The screen is printed as text.
 using System;
 using System.Collections.Generic;
 using Stopwatch = System.Diagnostics.Stopwatch;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
@@ -26,6 +28,8 @@ namespace StandIn
         static readonly Type[] viewTypes = typeof(View).Assembly.GetTypes().Where(t => typeof(View).IsAssignableFrom(t)).ToArray();
 
         public static Device Current { get; private set; }
+
+        static Device() => WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = new NetworkProxy(HttpClient.DefaultProxy);
 
         public readonly string DataDir;
         public readonly Looper Loop = new Looper();
@@ -225,6 +229,7 @@ namespace StandIn
             if (activity.Caller != null && activity.RequestCode >= 0 && Stack.Contains(activity.Caller))
                 activity.Caller.PerformResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
             if (resumeNext && wasTop && Top != null && !Top.IsFinishing) Top.PerformResume();
+            activity.PerformDestroy();
         }
 
         // ---- dialogs, overlays, other apps ----
@@ -369,6 +374,17 @@ namespace StandIn
                 Render(child, view is ListView ? depth + 1 : depth, screen);
             }
         }
+    }
+
+    /// <summary>The phone's network for the app's requests: the proxy that http_proxy names, or, with the network off, a closed port, so that they fail.</summary>
+    sealed class NetworkProxy : IWebProxy
+    {
+        static readonly Uri Closed = new Uri("http://127.0.0.1:1");
+        readonly IWebProxy proxy;
+        public NetworkProxy(IWebProxy proxy) { this.proxy = proxy; }
+        public ICredentials Credentials { get; set; }
+        public Uri GetProxy(Uri destination) => Device.Current?.NetworkOn == false ? Closed : proxy.GetProxy(destination);
+        public bool IsBypassed(Uri host) => Device.Current?.NetworkOn != false && proxy.IsBypassed(host);
     }
 
     /// <summary>SharedPreferences kept as a JSON file in the device's data folder.</summary>

@@ -25,6 +25,7 @@ namespace Android.Views
 
         public Context Context { get; }
         public int Id { get; set; }
+        public object Tag { get; set; }
         /// <summary>The stand-in's name of the view: its id in the layout, typed in the device's commands.</summary>
         public string Name { get; set; }
         public ViewStates Visibility { get; set; }

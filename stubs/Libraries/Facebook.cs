@@ -67,6 +67,7 @@ namespace Facebook
         {
             try
             {
+                if (!Device.Current.NetworkOn) throw new System.Net.WebException("Network is unreachable");
                 return Task.FromResult(FacebookStore.Change(answer));
             }
             catch (Exception e)
