@@ -686,7 +686,7 @@ namespace InfosRadarsAndroid
                 // message.
                 if (serviceResult.ServiceResultType == 1)
                 {
-                    if (serviceResult.ServiceResultData != null)
+                    if (serviceResult.ServiceResultData != null && serviceResult.ServiceResultData.data != null)
                     {
                         _myApplication.FeedFromMelvador = serviceResult.ServiceResultData;
                         // Marks partner items so that comment refreshes, which only target
@@ -824,6 +824,12 @@ namespace InfosRadarsAndroid
                         listView.Adapter = new Adapters.IncidentsAdapter(this, _myApplication.FeedMerged.data);
                         _progressDialog.Dismiss();
                     });
+                }
+                else
+                {
+                    // No partner feed has loaded yet (its first request failed): nothing to merge,
+                    // but the loading dialog still closes.
+                    RunOnUiThread(() => _progressDialog.Dismiss());
                 }
             }
         }

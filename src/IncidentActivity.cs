@@ -239,6 +239,7 @@ namespace InfosRadarsAndroid
 					else
 					{
 						RunOnUiThread(() => {
+						    _progressDialog.Dismiss();
 						    DialogHelper.Alert(this, GetString(Resource.String.alertErrorTitle),
                                                "Reason: " + t.Exception.Message, false, delegate (Result res)
 						     {
@@ -272,6 +273,7 @@ namespace InfosRadarsAndroid
         {
 		    if (e.Error != null)
             {
+                _progressDialog.Dismiss();
                 DialogHelper.Alert(this, GetString(Resource.String.alertErrorTitle), "Reason: " + e.Error.Message, false, delegate (Result res)
 				{
 									return;

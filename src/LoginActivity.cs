@@ -105,7 +105,11 @@ namespace InfosRadarsAndroid
                             }
                             else
                             {
-                                DialogHelper.Alert(this, GetString(Resource.String.error), "Reason: " + error, false, (res) => { });
+                                RunOnUiThread(() =>
+                                {
+                                    _progressDialog.Dismiss();
+                                    DialogHelper.Alert(this, GetString(Resource.String.error), "Reason: " + t.Exception.Message, false, (res) => { });
+                                });
                             }
                         });
                     break;

@@ -130,7 +130,12 @@ namespace InfosRadarsAndroid
         {
             if (e.Error != null)
             {
-                RunOnUiThread(() => DialogHelper.Alert(this, "Erreur", e.Error.Message, false, res => { }));
+                // The screen stays open with the message typed, so that it can be sent again.
+                RunOnUiThread(() =>
+                {
+                    _progressDialog.Dismiss();
+                    DialogHelper.Alert(this, "Erreur", e.Error.Message, false, res => { });
+                });
             }
             else
             {

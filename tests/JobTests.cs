@@ -73,7 +73,10 @@ public class JobTests
     {
         Start();
         Assert.Contains("La connexion avec Facebook a été annulée.", Run("tap btnLoginFacebook", "back"));
-        var screen = Run("ok", "tap btnLoginFacebook", "type fbName Anne Delvaux", "tap btnFbSignIn");
+        var screen = Run("ok", "tap btnLoginFacebook", "type fbName Anne Delvaux", "net off", "tap btnFbSignIn");
+        Assert.Contains("Reason: One or more errors occurred. (Network is unreachable)", screen);
+        Assert.DoesNotContain("== progress", screen);
+        screen = Run("ok", "net on", "tap btnLoginFacebook", "type fbName Anne Delvaux", "tap btnFbSignIn");
         Assert.Contains("username TextView \"Anne Delvaux\"", screen);
         Assert.True(AccountNamed("Anne Delvaux").GetProperty("IsFacebookUser").GetBoolean());
         Assert.Contains("username TextView \"Anne Delvaux\"", Run("restart", "tap ad_layout"));
@@ -197,8 +200,12 @@ public class JobTests
         Assert.Contains("txtNewIncident EditText \"Contrôle vitesse à \"", screen);
         Assert.Contains("spnDefaultProvince Spinner selected=\"Bruxelles\"", screen);
         Assert.Contains("précisez le lieu", Run("tap btnPostNewIncident"));
-        Run("ok", "type txtNewIncident Contrôle vitesse à Uccle, avenue Churchill", "pick spnDefaultProvince 2", "tap btnPostNewIncident");
+        Run("ok", "type txtNewIncident Contrôle vitesse à Uccle, avenue Churchill", "pick spnDefaultProvince 2", "net off", "tap btnPostNewIncident");
         screen = Run("ok");
+        Assert.Contains("Connection refused", screen);
+        Assert.DoesNotContain("== progress", screen);
+        Assert.Contains("txtNewIncident EditText \"Contrôle vitesse à Uccle, avenue Churchill\"", screen);
+        screen = Run("ok", "net on", "tap btnPostNewIncident", "ok");
         Assert.Contains("== HomePageActivity ==", screen);
         Assert.Contains("Contrôle vitesse à Uccle, avenue Churchill", screen);
         var post = PostsWith("Contrôle vitesse à Uccle, avenue Churchill").Single();
@@ -235,7 +242,10 @@ public class JobTests
         PostIncident(name, "Bouchon à Liège " + name, 8, 0);
         Run("tap refresh_button", "pick home_page_listview 0", "back");
         Assert.Contains("Veuillez écrire un commentaire.", Run("tap buttonSendComment"));
-        var screen = Run("ok", "type editTextComment Toujours là", "tap buttonSendComment", "ok");
+        var screen = Run("ok", "type editTextComment Toujours là", "net off", "tap buttonSendComment", "ok");
+        Assert.Contains("Reason: Connection refused", screen);
+        Assert.DoesNotContain("== progress", screen);
+        screen = Run("ok", "net on", "tap buttonSendComment", "ok");
         Assert.Contains("TextViewMessage TextView \"Toujours là\"", screen);
         Assert.Contains("editTextComment EditText \"Écrire un commentaire...\"", screen);
         Assert.Equal("Toujours là", PostsWith("Bouchon à Liège " + name)[0].GetProperty("Comments")[0].GetProperty("Message").GetString());
