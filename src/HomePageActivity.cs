@@ -354,6 +354,7 @@ namespace InfosRadarsAndroid
 
         private void AdGoogle_ReceiveAd(object sender, ReceiveAdEventArgs e)
         {
+            ((InterstitialAd)sender).ReceiveAd -= AdGoogle_ReceiveAd;
             GoInterstitialAd();
         }
 

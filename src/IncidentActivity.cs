@@ -146,6 +146,16 @@ namespace InfosRadarsAndroid
 			LoadBanner();
 		}
 
+		protected override void OnDestroy()
+		{
+			// An ad that is still loading no longer opens the interstitial over other screens.
+			if (_myApplication.AdGoogle != null)
+			{
+				_myApplication.AdGoogle.ReceiveAd -= AdGoogle_ReceiveAd;
+			}
+			base.OnDestroy();
+		}
+
 		private void LoadBanner()
 		{
 			var adView = new AdView(this, AdSize.Banner, _myApplication.AdMobIdBanner);

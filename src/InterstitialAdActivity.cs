@@ -25,6 +25,12 @@ namespace InfosRadarsAndroid
 			
 			this.ShowGoogleAd();
 		}
+
+		protected override void OnDestroy()
+		{
+			_myApplication.AdGoogle.DismissScreen -= AdGoogle_DismissScreen;
+			base.OnDestroy();
+		}
 		
 		#endregion
 		
@@ -33,8 +39,8 @@ namespace InfosRadarsAndroid
 		
 		private void ShowGoogleAd()
 		{
-			// Each new instance adds a handler to the shared ad and never removes it, so earlier
-			// activities' handlers stay attached.
+			// The handler on the shared ad is removed in OnDestroy, so no finished activity stays
+			// attached to it.
 			_myApplication.AdGoogle.DismissScreen += AdGoogle_DismissScreen;
 			// The interstitial is owned by the application and must be loaded elsewhere before
 			// this runs.
