@@ -81,26 +81,27 @@ namespace InfosRadarsAndroid.Adapters
 			View view = convertView;  // Re-use, if possible.
 			
 			
-			// Without a recycled row, a new one is inflated.
+			// Without a recycled row, a new one is inflated, and its checkbox gets its one Click
+			// handler, which reads the row's current position from the checkbox's Tag.
 			if (view == null)
 			{
 				view = context.LayoutInflater.Inflate(Resource.Layout.ProvincesRow, null);
+				CheckBox checkbox = view.FindViewById<CheckBox>(Resource.Id.CheckBoxSelectedProvince);
+				checkbox.Click += delegate
+				{
+					MyApplication myApplication = ((MyApplication)context.Application);
+					// A region not found in the user's list gives null here, and setting IsSelected
+					// then throws.
+					Province province = myApplication.Settings.UserProvinceNotifications.FirstOrDefault(x => x.ProvinceId == items[(int)checkbox.Tag].ProvinceId);
+					province.IsSelected = checkbox.Checked;
+				};
 			}
 			
 			view.FindViewById<TextView>(Resource.Id.TextViewProvinceName).Text = items[position].Title;
 			CheckBox province_checkbox = view.FindViewById<CheckBox>(Resource.Id.CheckBoxSelectedProvince);
-			// Every bind adds another Click handler to a possibly recycled checkbox, so one tap
-			// can run several handlers, including those captured for earlier positions.
-			province_checkbox.Click += delegate
-			{
-				MyApplication myApplication = ((MyApplication)context.Application);
-				// A region not found in the user's list gives null here, and setting IsSelected
-				// then throws.
-				Province province = myApplication.Settings.UserProvinceNotifications.FirstOrDefault(x => x.ProvinceId == items[position].ProvinceId);
-				// The checkbox state is never set from IsSelected when binding, so recycled rows
-				// show the previous row's check.
-				province.IsSelected = province_checkbox.Checked;
-			};
+			province_checkbox.Tag = position;
+			// The check shows the stored selection, which the Click handler writes.
+			province_checkbox.Checked = ((MyApplication)context.Application).Settings.UserProvinceNotifications.Any(x => x.ProvinceId == items[position].ProvinceId && x.IsSelected);
 			
 			return view;
 		}
