@@ -12,7 +12,7 @@ namespace InfosRadarsAndroid
 		
 		protected override void OnCreate (Bundle bundle)
 		{
-            // The first base call is needed before Application can be read.
+            // The base call comes first, before Application is read.
             base.OnCreate(bundle);
 
 			this._myApplication = (MyApplication)this.Application;
@@ -28,9 +28,6 @@ namespace InfosRadarsAndroid
                 configuration.Locale = curLang;
                 BaseContext.Resources.UpdateConfiguration(configuration, BaseContext.Resources.DisplayMetrics);
             }
-
-            // Must goes after.
-			base.OnCreate(bundle);
 		}
 	}
 }
