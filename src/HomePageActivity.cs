@@ -632,8 +632,7 @@ namespace InfosRadarsAndroid
                     RunOnUiThread(() => { DialogHelper.Alert(this, "Erreur", t.Exception.Message, false, (res) => { }); });
                 }
 
-                _servicesFeedCounter++;
-                CheckServicesFeedCounter();
+                RunOnUiThread(() => { _servicesFeedCounter++; CheckServicesFeedCounter(); });
             });
         }
 
@@ -866,8 +865,8 @@ namespace InfosRadarsAndroid
                     RunOnUiThread(() => { DialogHelper.Alert(this, "Erreur", t.Exception.Message, false, (res) => { }); });
                 }
 
-                _servicesFeedCounter++;
-                CheckServicesFeedCounter();
+                // The counter is shared with the web client handlers, which run on the UI thread.
+                RunOnUiThread(() => { _servicesFeedCounter++; CheckServicesFeedCounter(); });
             });
         }
 

@@ -75,7 +75,7 @@ namespace InfosRadarsAndroid
                         _progressDialog.Show();
                     });
 
-                    var response = await httpClient.GetStringAsync(_myApplication.ForgetPasswordUrl + email);
+                    var response = await httpClient.GetStringAsync(_myApplication.ForgetPasswordUrl + Uri.EscapeDataString(email));
                     var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(response);
 
                     DialogHelper.Alert(this, "Attention", serviceResult.ServiceResultMessage, false, res => { });
@@ -113,7 +113,7 @@ namespace InfosRadarsAndroid
 
                 var passwordHashed = PasswordHelper.GetSHA1HashData(password);
 
-                client.DownloadStringAsync(new Uri(_myApplication.LoginInfosRadarsUrl + email + "/" + passwordHashed));
+                client.DownloadStringAsync(new Uri(_myApplication.LoginInfosRadarsUrl + Uri.EscapeDataString(email) + "/" + passwordHashed));
 			}
         }
 
@@ -185,7 +185,7 @@ namespace InfosRadarsAndroid
                     //hold username
                     string email = FindViewById<EditText>(Resource.Id.etxtUsername).Text;
 
-                    string resultStr = await httpClient.GetStringAsync(_myApplication.ResendEmailVerificationUrl + email);
+                    string resultStr = await httpClient.GetStringAsync(_myApplication.ResendEmailVerificationUrl + Uri.EscapeDataString(email));
                     var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(resultStr);
 
                     if (serviceResult.ServiceResultType == 1)

@@ -120,7 +120,7 @@ namespace InfosRadarsAndroid
 
         public MyApplication(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
-            SharedPreferences = GetSharedPreferences("mainPreferences", FileCreationMode.Append);
+            SharedPreferences = GetSharedPreferences("mainPreferences", FileCreationMode.Private);
 
             Settings.DefaultProvince = DefaultProvinceFirstStart;
             Settings.UserProvinceNotifications = this.LoadProvince();
@@ -246,7 +246,7 @@ namespace InfosRadarsAndroid
             stats.UniqueId = this.UniqueId;
             stats.OsVersion = Build.VERSION.Release;
             stats.OsName = this.Plateform;
-            stats.Lang = "fr";
+            stats.Lang = this.LangString;
             stats.AppVersion = this.AppVersion;
 
             stats.Username = string.IsNullOrEmpty(this.Username) ? this.Settings.Username : this.Username;

@@ -181,6 +181,7 @@ namespace InfosRadarsAndroid
 								StartActivity(intent);
 							}
 							catch (Android.Content.ActivityNotFoundException) {
+								Finish();
 							}
 						});
 					});

@@ -7,7 +7,7 @@ namespace InfosRadarsAndroid.Helpers
         public static string DateTimeToRelativeTime(DateTime datetime)
         {
             DateTime time = datetime;
-            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - time.Ticks);
+            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - time.Ticks).Duration();
             double delta = Math.Abs(ts.TotalSeconds);
 
             if (delta < 60)
