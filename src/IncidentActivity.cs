@@ -592,6 +592,17 @@ namespace InfosRadarsAndroid
             }
 
 			var json = e.Result.ToString();
+			var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<object>>(json);
+			if (serviceResult.ServiceResultType != (int)ServiceResultType.Success)
+			{
+				RunOnUiThread(() => {
+				          DialogHelper.Alert(this, "Erreur", serviceResult.ServiceResultMessage, false, delegate (Result res)
+				          {
+					           return;
+				          });
+				      });
+				return;
+			}
 			_myApplication.NeedToRefreshHome = true;
 			
 			RunOnUiThread(() => {

@@ -261,6 +261,7 @@ public class JobTests
         Run("tap refresh_button", "pick home_page_listview 0", "back");
         Assert.Contains("Votre like a été enregistré correctement.", Run("tap linearLayoutLike"));
         Assert.Single(PostsWith("Flash à Louvain " + name)[0].GetProperty("Likes").EnumerateArray());
+        Assert.Contains("== dialog: Erreur ==\nVous avez déjà liké ce message.", Run("back", "tap linearLayoutLike"));
         Assert.Contains("Vous avez déjà liké ce message.", Run("ok", "tap linearLayoutLike"));
         Assert.Contains("Vous avez déjà liké ce message.", Run("restart", "tap ad_layout", "pick home_page_listview 0", "tap linearLayoutLike"));
     }
