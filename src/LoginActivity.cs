@@ -73,7 +73,6 @@ namespace InfosRadarsAndroid
 
                     _myApplication.AccessToken = data.GetStringExtra("AccessToken");
                     string uid = data.GetStringExtra("UserId");
-                    string error = data.GetStringExtra("Exception");
 
                     //créer le client ré fb pour récupérer les infos user
                     _myApplication.fb = new FacebookClient(_myApplication.AccessToken);

@@ -1,6 +1,6 @@
 // Stand-in for the phone that runs the app: the host's part of Android (process start, the back
-// stack of activities, dialogs, resources, preferences, system services, the network, other apps, push and
-// notifications) and the user's taps, given as typed commands. The screen is printed as text.
+// stack of activities, dialogs, resources, preferences, system services, the network, other apps,
+// push and notifications) and the user's taps, given as typed commands. The screen is printed as text.
 using System;
 using System.Collections.Generic;
 using Stopwatch = System.Diagnostics.Stopwatch;
