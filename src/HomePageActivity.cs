@@ -682,9 +682,9 @@ namespace InfosRadarsAndroid
             {
                 var s = e.Result.ToString();
                 MelvadorServiceResult<Feed> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Feed>>(s);
-                // ServiceResultType 1 is treated as success. Any other value shows the server's
+                // Any result other than Success shows the server's
                 // message.
-                if (serviceResult.ServiceResultType == 1)
+                if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null && serviceResult.ServiceResultData.data != null)
                     {
@@ -721,7 +721,7 @@ namespace InfosRadarsAndroid
             {
                 var s = e.Result.ToString();
                 MelvadorServiceResult<CategoryKeywords> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<CategoryKeywords>>(s);
-                if (serviceResult.ServiceResultType == 1)
+                if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null)
                     { _myApplication.CategoryKeywords = serviceResult.ServiceResultData; }
@@ -887,7 +887,7 @@ namespace InfosRadarsAndroid
             {
                 var s = e.Result.ToString();
                 MelvadorServiceResult<Disclaimer> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Disclaimer>>(s);
-                if (serviceResult.ServiceResultType == 1)
+                if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null)
                     {
@@ -927,7 +927,7 @@ namespace InfosRadarsAndroid
             {
                 var s = e.Result.ToString();
                 MelvadorServiceResult<StatsInApp> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<StatsInApp>>(s);
-                if (serviceResult.ServiceResultType == 1)
+                if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null && serviceResult.ServiceResultData.data != null)
                     {

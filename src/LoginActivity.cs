@@ -63,9 +63,9 @@ namespace InfosRadarsAndroid
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            switch ((int)resultCode)
+            switch (resultCode)
             {
-                case -1:
+                case Result.Ok:
                     //success
 
                     _progressDialog.SetMessage("chargement...");
@@ -113,7 +113,7 @@ namespace InfosRadarsAndroid
                         });
                     break;
 
-                case 0:
+                case Result.Canceled:
                     //unsuccess
                     DialogHelper.Alert(this, GetString(Resource.String.error), GetString(Resource.String.error_login_user_cancel), false, (res) => { });
                     break;
@@ -148,7 +148,7 @@ namespace InfosRadarsAndroid
             var result = e.Result.ToString();
             MelvadorServiceResult<string> r = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(result);
 
-            if (r.ServiceResultType == 1)
+            if (r.ServiceResultType == (int)ServiceResultType.Success)
             {
                 _myApplication.UniqueId = r.ServiceResultData;
                 _myApplication.SetPreference("UniqueId", _myApplication.UniqueId);

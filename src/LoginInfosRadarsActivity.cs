@@ -136,7 +136,7 @@ namespace InfosRadarsAndroid
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(result);
 
 			// Success with uniqueid returned
-			if (serviceResult.ServiceResultType == 1)
+			if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
 			{
                 RunOnUiThread(() =>
                 {
@@ -148,7 +148,7 @@ namespace InfosRadarsAndroid
                 });
 			}
 			// Email not verified
-			else if (serviceResult.ServiceResultType == 402)
+			else if (serviceResult.ServiceResultType == (int)ServiceResultType.EmailNotVerified)
 			{
                 RunOnUiThread(() =>
 				{
@@ -188,7 +188,7 @@ namespace InfosRadarsAndroid
                     string resultStr = await httpClient.GetStringAsync(_myApplication.ResendEmailVerificationUrl + Uri.EscapeDataString(email));
                     var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(resultStr);
 
-                    if (serviceResult.ServiceResultType == 1)
+                    if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                     {
                         DialogHelper.Alert(this, "Attention", Resources.GetString(Resource.String.email_verification_resent), false, res => { });
                     }
@@ -245,7 +245,7 @@ namespace InfosRadarsAndroid
             var result = e.Result.ToString();
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Setting>>(result);
 
-            if (serviceResult.ServiceResultType == 1)
+            if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
             {
                 _myApplication.Settings.DefaultProvince = serviceResult.ServiceResultData.DefaultProvince == 0 ? _myApplication.DefaultProvinceFirstStart : serviceResult.ServiceResultData.DefaultProvince;
 

@@ -130,9 +130,9 @@ namespace InfosRadarsAndroid
 
             string stringResult = e.Result.ToString();
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<object>>(stringResult);
-            // A ServiceResultType of 1 is the only result that stores the choices; any other value
+            // Success is the only result that stores the choices; any other value
             // shows the server message and closes without saving.
-            if (serviceResult.ServiceResultType == 1)
+            if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
             {
                 RunOnUiThread(() =>
                 {
