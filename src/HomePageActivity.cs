@@ -196,7 +196,7 @@ namespace InfosRadarsAndroid
                     intent.PutExtra(Intent.ExtraEmail, new String[] { "contact@mail.example" });
                     intent.PutExtra(Intent.ExtraSubject, Resources.GetString(Resource.String.suggestion_email_subject));
                     intent.PutExtra(Intent.ExtraText, Resources.GetString(Resource.String.suggestion_email_body));
-                    this.StartActivity((Intent.CreateChooser(intent, this.Resources.GetString(Resource.String.send_email_title))));
+                    this.StartActivity(Intent.CreateChooser(intent, this.Resources.GetString(Resource.String.send_email_title)));
                 }
                 catch (ActivityNotFoundException)
                 { }
@@ -598,7 +598,7 @@ namespace InfosRadarsAndroid
             emailIntent.SetType("text/plain");
             emailIntent.PutExtra(Intent.ExtraSubject, "Application Infos Radars");
             emailIntent.PutExtra(Intent.ExtraText, "Infos Radars est une page facebook mais également une application mobile. Elle offre à ses membres et aux utilisateurs de l'application une vue d'ensemble des radars et contrôles de police sur le territoire belge. Nous vous invitons à joindre sa communauté et à télécharger l'application sous le nom Infos Radars. Bonne route et soyez prudent. http://www.facebook.com/sample.page");
-            this.StartActivity((Intent.CreateChooser(emailIntent, Resources.GetString(Resource.String.choose_an_email_client))));
+            this.StartActivity(Intent.CreateChooser(emailIntent, Resources.GetString(Resource.String.choose_an_email_client)));
         }
 
         private void GetFeed()

@@ -21,7 +21,7 @@ using UrlImageViewHelper;
 
 namespace InfosRadarsAndroid
 {
-	[global::Android.App.ActivityAttribute (Label = "Infos Radars", Theme="@style/Theme.Common", ScreenOrientation=global::Android.Content.PM.ScreenOrientation.Portrait)]
+	[Activity(Label = "Infos Radars", Theme = "@style/Theme.Common", ScreenOrientation = ScreenOrientation.Portrait)]
 	public class IncidentActivity : Activity
 	{
 		private ListView listView;

@@ -71,7 +71,7 @@ namespace InfosRadarsAndroid
                 {
                     RunOnUiThread(() =>
                     {
-                        ((AlertDialog)_progressDialog).SetMessage(Resources.GetString(Resource.String.loading));
+                        _progressDialog.SetMessage(Resources.GetString(Resource.String.loading));
                         _progressDialog.Show();
                     });
 
@@ -105,7 +105,7 @@ namespace InfosRadarsAndroid
 			}
 			else 
 			{
-                ((AlertDialog)_progressDialog).SetMessage(Resources.GetString(Resource.String.loading));
+                _progressDialog.SetMessage(Resources.GetString(Resource.String.loading));
                 _progressDialog.Show();
 
                 var client = new WebClient();
@@ -178,7 +178,7 @@ namespace InfosRadarsAndroid
                 {
                     RunOnUiThread(() =>
                     {
-                        ((AlertDialog)_progressDialog).SetMessage(Resources.GetString(Resource.String.loading));
+                        _progressDialog.SetMessage(Resources.GetString(Resource.String.loading));
                         _progressDialog.Show();
                     });
 
@@ -218,7 +218,7 @@ namespace InfosRadarsAndroid
 
         void GetSettings()
         {
-            ((AlertDialog)_progressDialog).SetMessage(Resources.GetString(Resource.String.loading));
+            _progressDialog.SetMessage(Resources.GetString(Resource.String.loading));
             _progressDialog.Show();
 
             var client = new WebClient();

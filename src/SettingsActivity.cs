@@ -36,7 +36,7 @@ namespace InfosRadarsAndroid
             var listSpinnerItemResourceId = Android.Resource.Layout.SimpleSpinnerItem;
             var list = _myApplication.Settings.UserProvinceNotifications.Select(x => x.Title).ToList(); 
             var listSpinnerAdapter = new ArrayAdapter<string>(context, listSpinnerItemResourceId, list);
-            listSpinnerAdapter.SetDropDownViewResource(global::Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            listSpinnerAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             _defaultProvince = FindViewById<Spinner>(Resource.Id.default_province_spinner);
             _defaultProvince.Adapter = listSpinnerAdapter;
             // The spinner lists UserProvinceNotifications in stored order, so subtracting one

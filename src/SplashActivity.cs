@@ -69,7 +69,7 @@ namespace InfosRadarsAndroid
 					StartActivity (newIntent);
 				}
 			} else {
-				DialogHelper.Alert((BaseActivity)this, "Problème réseau", "Vous n'êtes pas connecté: veuillez vérifier votre connexion internet.",false, (res) => Finish ());
+				DialogHelper.Alert(this, "Problème réseau", "Vous n'êtes pas connecté: veuillez vérifier votre connexion internet.",false, (res) => Finish ());
 			}
 		}
 
