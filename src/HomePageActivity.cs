@@ -63,11 +63,10 @@ namespace InfosRadarsAndroid
 
             // This sends a C2DM push registration request for the project's sender id. The empty
             // PendingIntent identifies this app to the registration service.
-            string SENDER_ID = _myApplication.ProjectId;
             var registerIntent = new Intent("com.google.android.c2dm.intent.REGISTER");
             registerIntent.SetPackage("com.google.android.gsf");
             registerIntent.PutExtra("app", PendingIntent.GetBroadcast(this, 0, new Intent(), 0));
-            registerIntent.PutExtra("sender", SENDER_ID);
+            registerIntent.PutExtra("sender", _myApplication.ProjectId);
             this.StartService(registerIntent);
 
             listView = FindViewById<ListView>(Resource.Id.home_page_listview);
@@ -584,7 +583,6 @@ namespace InfosRadarsAndroid
                     { RunOnUiThread(() => { DialogHelper.Alert(this, "Erreur", t.Exception.Message, false, (res) => { }); }); }
                     else
                     {
-                        var result = t.Result.ToString();
                         RunOnUiThread(() => { DialogHelper.Alert(this, "Succès", "L'application est maintenant partagée sur votre wall. Merci !", false, (res) => { }); });
                     }
                 }
@@ -680,8 +678,8 @@ namespace InfosRadarsAndroid
             { RunOnUiThread(() => { DialogHelper.Alert(this, "Erreur", e.Error.Message, false, (res) => { }); }); }
             else
             {
-                var s = e.Result.ToString();
-                MelvadorServiceResult<Feed> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Feed>>(s);
+                var json = e.Result;
+                MelvadorServiceResult<Feed> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Feed>>(json);
                 // Any result other than Success shows the server's
                 // message.
                 if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
@@ -719,8 +717,8 @@ namespace InfosRadarsAndroid
             { RunOnUiThread(() => { DialogHelper.Alert(this, "Erreur", e.Error.Message, false, (res) => { }); }); }
             else
             {
-                var s = e.Result.ToString();
-                MelvadorServiceResult<CategoryKeywords> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<CategoryKeywords>>(s);
+                var json = e.Result;
+                MelvadorServiceResult<CategoryKeywords> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<CategoryKeywords>>(json);
                 if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null)
@@ -885,8 +883,8 @@ namespace InfosRadarsAndroid
             { RunOnUiThread(() => { DialogHelper.Alert(this, "Erreur", e.Error.Message, false, (res) => { }); }); }
             else
             {
-                var s = e.Result.ToString();
-                MelvadorServiceResult<Disclaimer> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Disclaimer>>(s);
+                var json = e.Result;
+                MelvadorServiceResult<Disclaimer> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Disclaimer>>(json);
                 if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null)
@@ -925,8 +923,8 @@ namespace InfosRadarsAndroid
             { RunOnUiThread(() => { DialogHelper.Alert(this, "Erreur", e.Error.Message, false, (res) => { }); }); }
             else
             {
-                var s = e.Result.ToString();
-                MelvadorServiceResult<StatsInApp> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<StatsInApp>>(s);
+                var json = e.Result;
+                MelvadorServiceResult<StatsInApp> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<StatsInApp>>(json);
                 if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null && serviceResult.ServiceResultData.data != null)

@@ -375,7 +375,7 @@ namespace InfosRadarsAndroid
 				return;
             }
 		
-			var json = e.Result.ToString();
+			var json = e.Result;
 			
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Comments>>(json);
 			if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
@@ -413,8 +413,6 @@ namespace InfosRadarsAndroid
 					{
 						_servicesCounter++;
 						CheckServicesCounter();
-                
-						var result = (IDictionary<string, object>)t.Result;			
 					}
 					else
 					{
@@ -553,7 +551,6 @@ namespace InfosRadarsAndroid
 							return;
                         }
 		
-						var result = t.Result.ToString();
 						_myApplication.NeedToRefreshHome = true;
 						
 					}
@@ -591,7 +588,7 @@ namespace InfosRadarsAndroid
 				return;
             }
 
-			var json = e.Result.ToString();
+			var json = e.Result;
 			var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<object>>(json);
 			if (serviceResult.ServiceResultType != (int)ServiceResultType.Success)
 			{

@@ -69,9 +69,8 @@ namespace InfosRadarsAndroid
 		/// <param name="e">E.</param>
 		private void client_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
 		{
-			WebClient client = ((WebClient)sender);
 			// Unsubscribing lets the client be collected; the response itself is ignored.
-			client.DownloadStringCompleted -= client_DownloadStringCompleted;
+			((WebClient)sender).DownloadStringCompleted -= client_DownloadStringCompleted;
 		}
 
 		/// <summary>

@@ -72,7 +72,6 @@ namespace InfosRadarsAndroid
                     _progressDialog.Show();
 
                     _myApplication.AccessToken = data.GetStringExtra("AccessToken");
-                    string uid = data.GetStringExtra("UserId");
 
                     //créer le client ré fb pour récupérer les infos user
                     _myApplication.fb = new FacebookClient(_myApplication.AccessToken);
@@ -145,12 +144,12 @@ namespace InfosRadarsAndroid
                 return;
             }
 
-            var result = e.Result.ToString();
-            MelvadorServiceResult<string> r = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(result);
+            var result = e.Result;
+            MelvadorServiceResult<string> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(result);
 
-            if (r.ServiceResultType == (int)ServiceResultType.Success)
+            if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
             {
-                _myApplication.UniqueId = r.ServiceResultData;
+                _myApplication.UniqueId = serviceResult.ServiceResultData;
                 _myApplication.SetPreference("UniqueId", _myApplication.UniqueId);
 
                 //login successfull => go to homepage

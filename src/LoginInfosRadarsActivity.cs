@@ -132,7 +132,7 @@ namespace InfosRadarsAndroid
                 return;
 	        }
 
-            var result = e.Result.ToString();
+            var result = e.Result;
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(result);
 
 			// Success with uniqueid returned
@@ -242,7 +242,7 @@ namespace InfosRadarsAndroid
                 return;
             }
 
-            var result = e.Result.ToString();
+            var result = e.Result;
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Setting>>(result);
 
             if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)

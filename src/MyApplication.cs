@@ -218,9 +218,7 @@ namespace InfosRadarsAndroid
 
         public List<Province> LoadProvince()
         {
-            List<Province> provinces = new List<Province>();
-
-            var initProvinces = new List<Province>
+            return new List<Province>
             {
                 new Province {ProvinceId = 1, Title = "Anvers", Color=this.Resources.GetColor(Resource.Color.AntwerpenRGB) }, 
                 new Province {ProvinceId = 2, Title = "Brabant flamand", Color=this.Resources.GetColor(Resource.Color.BrabantFlamandRGB) }, 
@@ -234,9 +232,6 @@ namespace InfosRadarsAndroid
                 new Province {ProvinceId = 10, Title = "Luxembourg", Color=this.Resources.GetColor(Resource.Color.LuxembourgRGB) }, 
                 new Province {ProvinceId = 11, Title = "Namur", Color=this.Resources.GetColor(Resource.Color.NamurRGB) } 
             };
-
-            provinces = initProvinces;
-            return provinces;
         }
 
         public void SendStats()

@@ -61,7 +61,6 @@ namespace InfosRadarsAndroid
 		{
             try
             {
-                var context = ApplicationContext;
                 var action = intent.Action;
 
                 if (action.Equals("com.google.android.c2dm.intent.REGISTRATION"))
@@ -73,9 +72,6 @@ namespace InfosRadarsAndroid
                         ((MyApplication)this.Application).SetPreference("Token", registrationId);
                         ((MyApplication)this.Application).SaveToken();
                     }
-
-                    bool error = intent.GetStringExtra("error") != null;
-                    bool unregistered = intent.GetStringExtra("unregistered") != null;
 
                 }
                 else if (action.Equals("com.google.android.c2dm.intent.RECEIVE"))

@@ -92,7 +92,7 @@ namespace InfosRadarsAndroid
             }
             else
             {
-                string result = e.Result.ToString();
+                string result = e.Result;
                 var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<string>>(result);
                 if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
@@ -126,7 +126,7 @@ namespace InfosRadarsAndroid
             }
             else
             {
-                string result = e.Result.ToString();
+                string result = e.Result;
                 var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Setting>>(result);
                 if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {

@@ -32,10 +32,8 @@ namespace InfosRadarsAndroid
 
             SetContentView(Resource.Layout.Settings);
 
-            var context = this;
-            var listSpinnerItemResourceId = Android.Resource.Layout.SimpleSpinnerItem;
             var list = _myApplication.Settings.UserProvinceNotifications.Select(x => x.Title).ToList(); 
-            var listSpinnerAdapter = new ArrayAdapter<string>(context, listSpinnerItemResourceId, list);
+            var listSpinnerAdapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, list);
             listSpinnerAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             _defaultProvince = FindViewById<Spinner>(Resource.Id.default_province_spinner);
             _defaultProvince.Adapter = listSpinnerAdapter;
@@ -60,15 +58,13 @@ namespace InfosRadarsAndroid
                 title.Text = item.Title;
                 var province_checkbox = view.FindViewById<CheckBox>(Resource.Id.province_checkbox);
                 province_checkbox.Checked = item.IsSelected;
-                EventHandler Handler = null;
 
                 // Each handler closes over its own item and checkbox from this iteration, so a
                 // click updates only that row's province.
-                Handler += (object sender, EventArgs e) =>
+                province_checkbox.Click += (object sender, EventArgs e) =>
                 {
                     item.IsSelected = province_checkbox.Checked;
                 };
-                province_checkbox.Click += Handler;
                 listView.AddView(view);
             }
 
@@ -128,7 +124,7 @@ namespace InfosRadarsAndroid
                 return;
             }
 
-            string stringResult = e.Result.ToString();
+            string stringResult = e.Result;
             var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<object>>(stringResult);
             // Success is the only result that stores the choices; any other value
             // shows the server message and closes without saving.

@@ -105,8 +105,7 @@ namespace InfosRadarsAndroid
 				return;
 			}
 			else {
-				var res = e.Result; // get the downloaded data
-				string json = res.ToString();
+				string json = e.Result;
 
 				var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Advertisement>>(json);
 				if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
@@ -161,8 +160,7 @@ namespace InfosRadarsAndroid
 				return;
 			}
 			else {
-				var res = e.Result; // get the downloaded data
-				string json = res.ToString();
+				string json = e.Result;
 
 				var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<String>>(json);
 				if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
@@ -207,8 +205,7 @@ namespace InfosRadarsAndroid
 				return;
 			}
 
-			var res = e.Result; // get the downloaded data
-			string json = res.ToString();
+			string json = e.Result;
 
 			var serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Setting>>(json);
 

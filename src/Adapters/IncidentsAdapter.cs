@@ -101,9 +101,7 @@ namespace InfosRadarsAndroid.Adapters
 					if (myApplication.AdGoogleBanner == null)
 					{
 						myApplication.AdGoogleBanner = new Com.Google.Ads.AdView(context, Com.Google.Ads.AdSize.Banner, myApplication.AdMobIdBanner);
-						float densityPerInch = context.Resources.DisplayMetrics.Density;
-						// The height is 120 raw pixels; the density read above is not applied to
-						// it.
+						// The height is 120 raw pixels; the screen density is not applied to it.
 						int adHeight = 120;
 						AbsListView.LayoutParams layoutParams = new AbsListView.LayoutParams(AbsListView.LayoutParams.FillParent, adHeight);
 						myApplication.AdGoogleBanner.LayoutParameters = layoutParams;
@@ -194,7 +192,7 @@ namespace InfosRadarsAndroid.Adapters
 								break;
 							
 							case (int)EnumIncidentCategory.CHECKPOINT_TIME:
-								view.FindViewById<ImageView>(Resource.Id.ImageViewType).SetImageResource(Resource.Drawable.icon_checkpoint); ;
+								view.FindViewById<ImageView>(Resource.Id.ImageViewType).SetImageResource(Resource.Drawable.icon_checkpoint);
 								break;
 							
 							case (int)EnumIncidentCategory.ENFORCEMENT_LOCATION:
@@ -233,7 +231,7 @@ namespace InfosRadarsAndroid.Adapters
 											break;
 										
 										case 2:
-											view.FindViewById<ImageView>(Resource.Id.ImageViewType).SetImageResource(Resource.Drawable.icon_checkpoint); ;
+											view.FindViewById<ImageView>(Resource.Id.ImageViewType).SetImageResource(Resource.Drawable.icon_checkpoint);
 											break;
 										
 										case 3:

@@ -6,8 +6,7 @@ namespace InfosRadarsAndroid.Helpers
     {
         public static string DateTimeToRelativeTime(DateTime datetime)
         {
-            DateTime time = datetime;
-            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - time.Ticks).Duration();
+            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - datetime.Ticks).Duration();
             double delta = Math.Abs(ts.TotalSeconds);
 
             if (delta < 60)
