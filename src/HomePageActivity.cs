@@ -360,10 +360,10 @@ namespace InfosRadarsAndroid
         private void GoInterstitialAd()
         {
             _myApplication.IncreaseInterstitialCounter();
-            Intent incidentIntent = new Intent(this, typeof(InterstitialAdActivity));
+            Intent interstitialIntent = new Intent(this, typeof(InterstitialAdActivity));
             // The interstitial opens over this screen, which it returns to when closed.
-            incidentIntent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-            this.StartActivity(incidentIntent);
+            interstitialIntent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+            this.StartActivity(interstitialIntent);
         }
 
         public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
@@ -382,7 +382,7 @@ namespace InfosRadarsAndroid
             layout.Orientation = Orientation.Vertical;
             scrollview.AddView(layout);
 
-            int p = PixelsToDp(10);
+            int p = DpToPixels(10);
             scrollview.SetPadding(p, p, p, p);
 
             TextView provinceTitleTV = new TextView(this);
@@ -935,7 +935,7 @@ namespace InfosRadarsAndroid
                             // Old rows are removed so a refresh does not append a duplicate stats
                             // list.
                             stats_container.RemoveAllViews();
-                            stats_container.SetPadding(PixelsToDp(10), PixelsToDp(5), PixelsToDp(10), PixelsToDp(5));
+                            stats_container.SetPadding(DpToPixels(10), DpToPixels(5), DpToPixels(10), DpToPixels(5));
 
                             foreach (var itemStats in serviceResult.ServiceResultData.data)
                             {
@@ -966,12 +966,11 @@ namespace InfosRadarsAndroid
         }
 
         /// <summary>
-        /// This turns a dp value into pixels, despite the name. For example, 10 at density 2 gives
-        /// 20.
+        /// This turns a dp value into pixels. For example, 10 at density 2 gives 20.
         /// </summary>
-        private int PixelsToDp(float pixels)
+        private int DpToPixels(float dp)
         {
-            return (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, pixels, this.Resources.DisplayMetrics);
+            return (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, dp, this.Resources.DisplayMetrics);
         }
     }
 }

@@ -360,11 +360,11 @@ namespace InfosRadarsAndroid
 		private void GetIncidentFromMelvador()
 		{
 			var client = new WebClient ();
-			client.DownloadStringCompleted += new DownloadStringCompletedEventHandler (wc_DownloadStringCompleted);
+			client.DownloadStringCompleted += new DownloadStringCompletedEventHandler (GetIncidentFromMelvador_DownloadStringCompleted);
 			client.DownloadStringAsync(new Uri(_getCommentsUrl + _myApplication.SelectedIncident.id));
 		}
 		
-		void wc_DownloadStringCompleted (object sender, DownloadStringCompletedEventArgs e)
+		void GetIncidentFromMelvador_DownloadStringCompleted (object sender, DownloadStringCompletedEventArgs e)
         {
 		    if (e.Error != null)
             {
@@ -449,7 +449,7 @@ namespace InfosRadarsAndroid
 			}
 			else
 			{
-				ShareAppIntent();
+				ShareIncidentIntent();
 			}
 		}
 		
@@ -490,7 +490,7 @@ namespace InfosRadarsAndroid
 				});
 		}
 		
-		private void ShareAppIntent()
+		private void ShareIncidentIntent()
 		{
 			var sharingIntent = new Intent(Android.Content.Intent.ActionSend);
 			sharingIntent.SetType("text/plain");

@@ -112,7 +112,7 @@ namespace InfosRadarsAndroid
 
         public LocationManager LocationManager;
 
-        static readonly Converter<string, int> fl = delegate (string s)
+        static readonly Converter<string, int> ParseInt = delegate (string s)
         {
             return int.Parse(s);
         };
@@ -157,7 +157,7 @@ namespace InfosRadarsAndroid
             {
                 string provinceIdsString = SharedPreferences.GetString("ProvinceFilters", null);
                 string[] provinceIdsStringSplit = provinceIdsString.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                int[] provinceFilters = Array.ConvertAll(provinceIdsStringSplit, fl);
+                int[] provinceFilters = Array.ConvertAll(provinceIdsStringSplit, ParseInt);
 
                 foreach (var item in ProvinceFilters)
                 {

@@ -120,10 +120,10 @@ namespace InfosRadarsAndroid
                                      ProvinceId = _myApplication.Settings.UserProvinceNotifications.FirstOrDefault(x => x.Title == (string)_defaultProvince.SelectedItem).ProvinceId
                                  };
 
-            string sendPostToSend = JsonConvert.SerializeObject(incidentToSend);
+            string incidentJson = JsonConvert.SerializeObject(incidentToSend);
             WebClient client = new WebClient();
             client.UploadStringCompleted += client_UploadStringCompleted;
-            client.UploadStringAsync(new Uri(_sendPostUrl), sendPostToSend);
+            client.UploadStringAsync(new Uri(_sendPostUrl), incidentJson);
         }
 
         void client_UploadStringCompleted(object sender, UploadStringCompletedEventArgs e)

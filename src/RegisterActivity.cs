@@ -39,20 +39,20 @@ namespace InfosRadarsAndroid
 
         private void RegisterInfosRadars()
         {
-            var client = new Models.Stats();
-            client.Username = FindViewById<EditText>(Resource.Id.txtCreatePseudo).Text;
-            client.Email = FindViewById<EditText>(Resource.Id.txtCreateEmail).Text;
-            client.Password = FindViewById<EditText>(Resource.Id.txtCreatePassword).Text;
+            var user = new Stats();
+            user.Username = FindViewById<EditText>(Resource.Id.txtCreatePseudo).Text;
+            user.Email = FindViewById<EditText>(Resource.Id.txtCreateEmail).Text;
+            user.Password = FindViewById<EditText>(Resource.Id.txtCreatePassword).Text;
             var confirmPassword = FindViewById<EditText>(Resource.Id.txtConfirmPassword).Text;
-            client.PostCode = FindViewById<EditText>(Resource.Id.txtPostalCode).Text;
+            user.PostCode = FindViewById<EditText>(Resource.Id.txtPostalCode).Text;
 
-            if (string.IsNullOrEmpty(client.Username) || string.IsNullOrEmpty(client.Email))
+            if (string.IsNullOrEmpty(user.Username) || string.IsNullOrEmpty(user.Email))
             {
                 DialogHelper.Alert(this, "Attention", Resources.GetString(Resource.String.UsernameAndEmailRequired), false, res => { });
                 return;
             }
 
-            if (client.Password != confirmPassword)
+            if (user.Password != confirmPassword)
             {
                 DialogHelper.Alert(this, "Attention", Resources.GetString(Resource.String.DifferentPassword), false, res => { });
                 return;
@@ -60,20 +60,20 @@ namespace InfosRadarsAndroid
 
             var spnYearOfBirth = FindViewById<Spinner>(Resource.Id.spnYearOfBirth);
             if (spnYearOfBirth.SelectedItem != null)
-                client.YearOfBirth = new DateTime((int)spnYearOfBirth.SelectedItem, 1, 1);
+                user.YearOfBirth = new DateTime((int)spnYearOfBirth.SelectedItem, 1, 1);
 
             var rbMen = (RadioButton)FindViewById(Resource.Id.radioMen);
             var rbWoman = (RadioButton)FindViewById(Resource.Id.radioWoman);
             if (rbMen.Checked)
-                client.Gender = "M";
+                user.Gender = "M";
             else if (rbWoman.Checked)
-                client.Gender = "F";
+                user.Gender = "F";
 
-            client.CenterId = "1";
-            client.UniqueId = null;
-            client.OsName = _myApplication.Plateform;
+            user.CenterId = "1";
+            user.UniqueId = null;
+            user.OsName = _myApplication.Plateform;
 
-            string dataToSend = JsonConvert.SerializeObject(client);
+            string dataToSend = JsonConvert.SerializeObject(user);
             _progressDialog.SetMessage(this.Resources.GetString(Resource.String.Loading));
             _progressDialog.Show();
             WebClient webClient = new WebClient();

@@ -361,9 +361,9 @@ namespace InfosRadarsAndroid
 			_myApplication.IsFreshInstall = true;
 			Finish ();
 			_myApplication.LoadPreferences ();
-			var newActivity = new Intent (this, typeof(LoginActivity));
-			newActivity.AddFlags (ActivityFlags.NewTask | ActivityFlags.ClearTop);
-			StartActivity (newActivity);
+			var loginIntent = new Intent (this, typeof(LoginActivity));
+			loginIntent.AddFlags (ActivityFlags.NewTask | ActivityFlags.ClearTop);
+			StartActivity (loginIntent);
 		}
 
 		private void GoHomePage()

@@ -211,8 +211,8 @@ namespace InfosRadarsAndroid.Adapters
 						{
 							// Only the whole string is trimmed, so spaces after commas stay in
 							// each keyword and must match the message literally.
-							List<string> items = new List<string>(myApplication.CategoryKeywords.data[x].Keywords.Trim().Split(','));
-							foreach (String keyword in items)
+							List<string> keywords = new List<string>(myApplication.CategoryKeywords.data[x].Keywords.Trim().Split(','));
+							foreach (String keyword in keywords)
 							{
 								// The comparison ignores case; the first matching keyword of a
 								// group ends that group, but later groups are still checked and
