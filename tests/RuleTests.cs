@@ -12,7 +12,7 @@ using Xunit;
 using static Phone;
 using M = InfosRadarsAndroid.Models;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that the user scenarios rest on.</summary>
 public class RuleTests
 {
     static readonly M.CategoryKeywords Keywords = new M.CategoryKeywords

@@ -17,7 +17,7 @@ namespace InfosRadarsAndroid.Helpers
 			hashOfInput = hashOfInput.Replace("-", "");
 			hashOfInput = hashOfInput.ToLower();
 			
-			// An ordinal comparison that is case-sensitive, so the stored hash must be lowercase
+			// A culture-aware comparison that is case-sensitive, so the stored hash must be lowercase
 			// hex to match.
 			if (String.Compare(hashOfInput, hashData) == 0)
         		return true;

@@ -5,8 +5,8 @@ using StandIn;
 using Xunit;
 using static Phone;
 
-/// <summary>One test a job, driven as a user drives the device.</summary>
-public class JobTests
+/// <summary>One test a user scenario, driven as a user drives the device.</summary>
+public class ScenarioTests
 {
     [Fact]
     public void FirstStartOpensLoginAndOfflineAlertClosesApp()
