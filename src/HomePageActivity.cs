@@ -680,8 +680,7 @@ namespace InfosRadarsAndroid
             {
                 var json = e.Result;
                 MelvadorServiceResult<Feed> serviceResult = JsonConvert.DeserializeObject<MelvadorServiceResult<Feed>>(json);
-                // Any result other than Success shows the server's
-                // message.
+                // Any result other than Success shows the server's message.
                 if (serviceResult.ServiceResultType == (int)ServiceResultType.Success)
                 {
                     if (serviceResult.ServiceResultData != null && serviceResult.ServiceResultData.data != null)
